@@ -366,7 +366,7 @@ public static class Utility
     public static List<string> GetWeatherList()
     {
         var weatherList = new List<string>();
-        foreach (var w in GetEnumTable<WeatherScenario>())
+        foreach (var w in GetEnumTable<FootstepsSystem.Weather>())
         {
             weatherList.Add(w.ToString());
         }

@@ -1,0 +1,4 @@
+public interface IBoolable
+{
+    bool Value();
+}
