@@ -24,10 +24,10 @@ public class AsyncLoaderTests
     }
 
     [Fact]
-    public void LoadAsyncAwaitsEachTaskInTurnAndClearsTheListAfterTheLast()
+    public async Task LoadAsyncAwaitsEachTaskInTurnAndClearsTheListAfterTheLast()
     {
         // No synchronization context, so each awaited task's completion goes on at once.
-        Task.Run(() =>
+        await Task.Run(() =>
         {
             var started = new List<string>();
             Load a = new Load("a", started), b = new Load("b", started), c = new Load("c", started), d = new Load("d", started);
@@ -47,6 +47,6 @@ public class AsyncLoaderTests
             AsyncLoader.LoadAsync();
             Assert.Equal(new[] { "a", "b", "c", "d" }, started);
             d.Done.SetResult();
-        }).Wait();
+        });
     }
 }
