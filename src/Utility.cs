@@ -156,7 +156,7 @@ public static class Utility
 
     /// <summary>
     /// Renderers are enabled only once alpha passes 0.05 so they do not show fully transparent; the
-    /// final pass sets alpha to exactly 1.
+    /// final pass sets alpha to exactly 1 and enables them all.
     /// </summary>
     public static IEnumerator ShowCoroutine(Renderer[] renderers, float fadeInTime)
     {
@@ -199,6 +199,7 @@ public static class Utility
         {
             item.GetPB().SetColor(BaseColorHash, new Color(1f, 1f, 1f, targetAlpha));
             item.GetRenderer().SetPropertyBlock(item.GetPB());
+            item.GetRenderer().enabled = true;
         }
     }
 

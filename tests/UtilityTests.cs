@@ -102,6 +102,12 @@ public class UtilityTests
         Assert.True(renderer.enabled);
         for (int i = 0; i < 10; i++) Engine.RunFrame(0.1f);
         Assert.Equal(1f, Alpha(renderer));
+
+        renderer.enabled = false;
+        caller.StartNewCoroutine(Utility.ShowCoroutine(new[] { renderer }, 0f));
+        Engine.RunFrame(0.1f);
+        Assert.Equal(1f, Alpha(renderer));
+        Assert.True(renderer.enabled);
     }
 
     [Fact]
