@@ -90,12 +90,12 @@ public static class Utility
     {
         Vector2 mousePos = Mouse.current.position.ReadValue();
 
-        if (Mathf.Abs(mousePos.x - (float)(Screen.width / 2)) > rect.sizeDelta.x / 2f)
+        if (Mathf.Abs(mousePos.x - Screen.width / 2) > rect.sizeDelta.x / 2f)
         {
             return false;
         }
 
-        if (Mathf.Abs(mousePos.y - (float)(Screen.height / 2)) > rect.sizeDelta.y / 2f)
+        if (Mathf.Abs(mousePos.y - Screen.height / 2) > rect.sizeDelta.y / 2f)
         {
             return false;
         }
@@ -114,10 +114,9 @@ public static class Utility
     /// </summary>
     public static Vector3[] CalculateVertices(Transform transform, BoxCollider boxCollider)
     {
-        var boxTransform = transform;
-        Vector3 pos = boxTransform.position;
-        Quaternion rot = boxTransform.rotation;
-        Vector3 scale = boxTransform.lossyScale / 2f;
+        Vector3 pos = transform.position;
+        Quaternion rot = transform.rotation;
+        Vector3 scale = transform.lossyScale / 2f;
         scale.Scale(boxCollider.size);
 
         return new[]
